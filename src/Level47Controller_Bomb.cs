@@ -1,0 +1,30 @@
+using UnityEngine;
+
+public class Level47Controller_Bomb : MonoBehaviour
+{
+    public GameObject particles;
+    public float force;
+    public float radius;
+    public float lift;
+
+    private Rigidbody bombRigidbody;
+
+    private void OnEnable()
+    {
+        bombRigidbody = GetComponent<Rigidbody>();
+    }
+
+    /// <summary>
+    /// Any collision pushes only the body it hit, then shows the particles at the bomb and destroys
+    /// it, so it fires once. The collider hit needs an attached Rigidbody.
+    /// </summary>
+    private void OnCollisionEnter(Collision collision)
+    {
+        collision.collider.attachedRigidbody.AddExplosionForce(force, bombRigidbody.position, radius, lift, ForceMode.Impulse);
+
+        particles.transform.position = bombRigidbody.position;
+        particles.SetActive(true);
+
+        Destroy(gameObject);
+    }
+}
