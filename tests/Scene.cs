@@ -1,0 +1,119 @@
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Builds test scenes as a scene load does: objects made inactive, fields set, then set active.
+/// </summary>
+static class Scene
+{
+    public static GameObject Make(string name = "Object", Transform parent = null, string tag = "Untagged")
+    {
+        GameObject o = new GameObject(name) { tag = tag };
+        o.SetActive(false);
+        o.transform.parent = parent;
+        return o;
+    }
+
+    public static T Add<T>(string name = null, Transform parent = null, string tag = "Untagged") where T : Component
+    {
+        return Make(name ?? typeof(T).Name, parent, tag).AddComponent<T>();
+    }
+
+    public static T On<T>(this Component c) where T : Component => c.gameObject.AddComponent<T>();
+
+    public static T Active<T>(this T c) where T : Component
+    {
+        c.gameObject.SetActive(true);
+        return c;
+    }
+
+    public static Transform At(this Transform t, float x, float y, float z = 0)
+    {
+        t.position = new Vector3(x, y, z);
+        return t;
+    }
+
+    public static Collider Box(string tag = "Untagged", Transform parent = null, bool trigger = false)
+    {
+        BoxCollider box = Add<BoxCollider>("Box", parent, tag);
+        box.isTrigger = trigger;
+        return box.Active();
+    }
+
+    public static Rigidbody Body(string tag = "Untagged", Transform parent = null)
+    {
+        Rigidbody body = Add<Rigidbody>("Body", parent, tag);
+        body.On<SphereCollider>();
+        return body.Active();
+    }
+
+    public static UIController UI()
+    {
+        UIController ui = Add<UIController>("UI");
+        ui.m_scrollController = Add<LoopVerticalScrollRect>("List", ui.transform).Active();
+        (ui.m_mainMenu, ui.m_animationMenu) = Panel(ui.transform);
+        (ui.m_selectLevel, ui.m_animationSelect) = Panel(ui.transform);
+        (ui.m_gameUI, ui.m_animationGameUI) = Panel(Make("GameCanvas", ui.transform).transform);
+        (ui.m_gameScreen, ui.m_animationGame) = Panel(ui.transform);
+        (ui.m_gameResults, ui.m_animationGameResults) = Panel(ui.transform);
+        (ui.m_victory, ui.m_animationVictory) = Panel(ui.transform);
+        (ui.m_hold, ui.m_animationHold) = Panel(ui.transform);
+        return ui.Active();
+    }
+
+    static (GameObject, Animator) Panel(Transform parent)
+    {
+        Animator animator = Add<Animator>("Panel", parent);
+        return (animator.gameObject, animator);
+    }
+
+    public static SoundPlayer Sound()
+    {
+        SoundPlayer sound = Add<SoundPlayer>("Sound");
+        sound._sound = sound.On<AudioSource>();
+        (sound.buttonClick, sound.errorSound, sound.nextLevelSound) = (new AudioClip(), new AudioClip(), new AudioClip());
+        return sound.Active();
+    }
+
+    /// <summary>
+    /// A new scene with the camera at (0, 0, -10) and a GameController with one level slot. The snake: Snake / Armature / StartSnake / Bone / EndSnake, with bodies from
+    /// the head down.
+    /// </summary>
+    public static GameController Game()
+    {
+        Host.NewScene();
+        Add<Camera>("Camera", null, "MainCamera").Active().transform.At(0, 0, -10);
+        GameController game = Add<GameController>("Game");
+        game.m_uiController = UI();
+        game.m_soundPlayer = Sound();
+        game.m_snake = Make("Snake").transform;
+        Transform bone = Make("Armature", game.m_snake).transform;
+        bone.gameObject.SetActive(true);
+        foreach (string name in new[] { "StartSnake", "Bone", "EndSnake" })
+        {
+            bone = Body(name == "Bone" ? "Untagged" : name, bone).transform;
+            bone.gameObject.name = name;
+        }
+        game.m_tube = Box().gameObject;
+        Box(parent: game.m_tube.transform);
+        game.m_levels = new[] { Make("Level") };
+        return game.Active();
+    }
+
+    /// <summary>
+    /// Makes `level` level 1 and starts it as the level list does, then plays past the levels' 0.66 s
+    /// start.
+    /// </summary>
+    public static Transform Start(this GameController game, Component level, float seconds = 0.7f)
+    {
+        game.m_levels[0] = level.gameObject;
+        game.StartLevel(1);
+        Host.Play(seconds);
+        return game._clonedSnake;
+    }
+
+    public static bool Shown(this Component c) => c.gameObject.activeSelf;
+}
