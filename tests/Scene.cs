@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -50,6 +51,16 @@ static class Scene
         return body.Active();
     }
 
+    /// <summary>
+    /// The main camera at (0, 0, -10): the screen's top edge at depth 10 runs from x -3.25 to 3.25.
+    /// </summary>
+    public static Camera Camera()
+    {
+        Camera camera = Add<Camera>("Camera", null, "MainCamera").Active();
+        camera.transform.At(0, 0, -10);
+        return camera;
+    }
+
     public static UIController UI()
     {
         UIController ui = Add<UIController>("UI");
@@ -85,7 +96,7 @@ static class Scene
     public static GameController Game()
     {
         Host.NewScene();
-        Add<Camera>("Camera", null, "MainCamera").Active().transform.At(0, 0, -10);
+        Camera();
         GameController game = Add<GameController>("Game");
         game.m_uiController = UI();
         game.m_soundPlayer = Sound();
@@ -116,4 +127,24 @@ static class Scene
     }
 
     public static bool Shown(this Component c) => c.gameObject.activeSelf;
+
+    public static Collider Head(this Transform snake) => snake.GetChild(0).GetChild(0).GetComponent<Collider>();
+
+    /// <summary>
+    /// Plays frame by frame and spells the points reached in turn: "ABA" for A, then B, then A.
+    /// </summary>
+    public static string Route(this Transform t, float seconds, params Transform[] points)
+    {
+        string route = "";
+        for (float end = Time.time + seconds; Time.time < end;)
+        {
+            Host.Play(Host.FrameLength);
+            int at = Array.FindIndex(points, p => p.position.Equals(t.position));
+            if (at >= 0 && !route.EndsWith((char)('A' + at)))
+            {
+                route += (char)('A' + at);
+            }
+        }
+        return route;
+    }
 }
