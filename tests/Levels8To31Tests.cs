@@ -53,8 +53,8 @@ public class Levels8To31Tests
     public void BalloonSweepsTheTopEdgePushesTheBallAtRandomAndPopsOnlyOnABall()
     {
         float edge = Scene.Camera().ViewportToWorldPoint(new Vector3(1, 1, 10)).x;
-        Level14Ballon balloon = Scene.Body().On<Level14Ballon>();
-        balloon.GetComponent<Rigidbody>().isKinematic = true;
+        Level14Ballon balloon = Scene.Add<Rigidbody>().On<Level14Ballon>();
+        (balloon.GetComponent<Rigidbody>().isKinematic, balloon.On<SphereCollider>().enabled) = (true, true);
         balloon.transform.At(0, 5);
         (balloon.m_particle, balloon.m_loss, balloon.m_moveSpeed) = (Scene.Make(), Scene.Make(), 20);
         balloon.m_ball = Scene.Body("Ball");
@@ -87,10 +87,10 @@ public class Levels8To31Tests
         Host.Play(2f);
         Assert.True(snake.Shown());
 
-        Level18Pinza pincer = Scene.Body().On<Level18Pinza>();
+        Level18Pinza pincer = Scene.Add<Rigidbody>().On<Level18Pinza>();
         pincer.GetComponent<Rigidbody>().isKinematic = true;
         (pincer.m_moveSpeed, pincer.m_pointA, pincer.m_pointB) = (20, Point(-1, 0), Point(1, 0));
-        Assert.StartsWith("ABAB", pincer.transform.Route(3f, pincer.m_pointA, pincer.m_pointB));
+        Assert.StartsWith("ABAB", pincer.Active().transform.Route(3f, pincer.m_pointA, pincer.m_pointB));
     }
 
     [Fact]
@@ -199,10 +199,10 @@ public class Levels8To31Tests
     [Fact]
     public void Level27TubeGoesBetweenAAndBForEver()
     {
-        Level27Controller_Tube tube = Scene.Body().On<Level27Controller_Tube>();
+        Level27Controller_Tube tube = Scene.Add<Rigidbody>().On<Level27Controller_Tube>();
         tube.GetComponent<Rigidbody>().isKinematic = true;
         (tube.m_moveSpeed, tube.m_pointA, tube.m_pointB) = (20, Point(-1, 0), Point(1, 0));
-        Assert.StartsWith("ABABAB", tube.transform.Route(2f, tube.m_pointA, tube.m_pointB));
+        Assert.StartsWith("ABABAB", tube.Active().transform.Route(2f, tube.m_pointA, tube.m_pointB));
     }
 
     [Fact]

@@ -90,8 +90,24 @@ static class Scene
     }
 
     /// <summary>
-    /// A new scene with the camera at (0, 0, -10) and a GameController with one level slot. The snake: Snake / Armature / StartSnake / Bone / EndSnake, with bodies from
-    /// the head down.
+    /// An inactive snake: Snake / Armature / head / Bone / tail, with bodies from the head down; the
+    /// head and tail tagged Start and End with `start`'s suffix ("Snake" or "Fake").
+    /// </summary>
+    public static GameObject Snake(string start = "StartFake")
+    {
+        GameObject snake = Make("Snake");
+        Transform bone = Make("Armature", snake.transform).transform;
+        bone.gameObject.SetActive(true);
+        foreach (string name in new[] { start, "Bone", start.Replace("Start", "End") })
+        {
+            bone = Body(name == "Bone" ? "Untagged" : name, bone).transform;
+            bone.gameObject.name = name;
+        }
+        return snake;
+    }
+
+    /// <summary>
+    /// A new scene with the camera at (0, 0, -10) and a GameController with one level slot.
     /// </summary>
     public static GameController Game()
     {
@@ -100,14 +116,7 @@ static class Scene
         GameController game = Add<GameController>("Game");
         game.m_uiController = UI();
         game.m_soundPlayer = Sound();
-        game.m_snake = Make("Snake").transform;
-        Transform bone = Make("Armature", game.m_snake).transform;
-        bone.gameObject.SetActive(true);
-        foreach (string name in new[] { "StartSnake", "Bone", "EndSnake" })
-        {
-            bone = Body(name == "Bone" ? "Untagged" : name, bone).transform;
-            bone.gameObject.name = name;
-        }
+        game.m_snake = Snake("StartSnake").transform;
         game.m_tube = Box().gameObject;
         Box(parent: game.m_tube.transform);
         game.m_levels = new[] { Make("Level") };
@@ -127,6 +136,22 @@ static class Scene
     }
 
     public static bool Shown(this Component c) => c.gameObject.activeSelf;
+
+    static int _chains;
+
+    /// <summary>
+    /// A collider tagged `tag` under `parents` active objects, the top one named apart from others.
+    /// </summary>
+    public static Collider Chain(int parents, string tag)
+    {
+        Transform t = null;
+        for (int i = 0; i < parents; i++)
+        {
+            t = Make(i == 0 ? "Chain" + _chains++ : "Link", t).transform;
+            t.gameObject.SetActive(true);
+        }
+        return Box(tag, t);
+    }
 
     public static Collider Head(this Transform snake) => snake.GetChild(0).GetChild(0).GetComponent<Collider>();
 
