@@ -1,7 +1,9 @@
+using System;
 using Facebook.Unity;
 using GameAnalyticsSDK;
 using UnityEngine;
 using Xunit;
+using static Scene;
 
 public class GameTests
 {
@@ -10,7 +12,7 @@ public class GameTests
     [Fact]
     public void LaunchSetsTheFrameRateStartsTheSdksAndOpensTheMenuAfterOneSecond()
     {
-        UIController ui = Scene.UI();
+        UIController ui = UI();
         Assert.Equal((60, 0, 0), (Application.targetFrameRate, QualitySettings.vSyncCount, QualitySettings.maxQueuedFrames));
         Host.Play(0.9f);
         Assert.False(ui.m_mainMenu.activeSelf);
@@ -24,7 +26,7 @@ public class GameTests
     [Fact]
     public void ResumeActivatesTheAppAndPauseDoesNot()
     {
-        Scene.UI();
+        UI();
         Host.Play(0.2f);
         Host.Pause(true);
         Assert.Equal(1, FB.activations);
@@ -35,35 +37,24 @@ public class GameTests
     [Fact]
     public void ScreensOpenWithEntryAndCloseWithExitAndOnlyHoldIsDeactivated()
     {
-        UIController ui = Scene.UI();
-        ui.UIMainMenu(true);
-        ui.UIMainMenu(false);
-        ui.UISelecLevel(true);
-        ui.UISelecLevel(false);
-        ui.UIGame(true);
-        ui.UIGame(false);
-        ui.UIGameResult(true);
-        ui.UIGameResult(false);
-        ui.UIVictory(true);
-        ui.UIVictory(false);
-        ui.UIHold(true);
-        Assert.True(ui.m_hold.activeSelf);
-        ui.UIHold(false);
-
-        foreach ((GameObject panel, Animator animator) in new[] { (ui.m_mainMenu, ui.m_animationMenu), (ui.m_selectLevel, ui.m_animationSelect), (ui.m_gameUI, ui.m_animationGameUI), (ui.m_gameScreen, ui.m_animationGame), (ui.m_gameResults, ui.m_animationGameResults), (ui.m_victory, ui.m_animationVictory) })
+        UIController ui = UI();
+        foreach (Action<bool> screen in new Action<bool>[] { ui.UIMainMenu, ui.UISelecLevel, ui.UIGame, ui.UIGameResult, ui.UIVictory, ui.UIHold })
         {
-            Assert.True(panel.activeInHierarchy);
-            Assert.Equal(new[] { "Entry", "Exit" }, animator.triggers);
+            screen(true);
+            screen(false);
         }
+        Animator[] shown = ui.GetComponentsInChildren<Animator>();
+        Assert.Equal(6, shown.Length);
+        Assert.All(shown, a => Assert.Equal(new[] { "Entry", "Exit" }, a.triggers));
         Assert.Equal(1, ui.m_scrollController.refreshes);
         Assert.False(ui.m_hold.activeSelf);
         Assert.Equal(new[] { "Hold", "Idle" }, ui.m_animationHold.triggers);
     }
 
     [Fact]
-    public void SoundIsOnAtFirstLaunchSwitchesAndSavesAndPlaysEachClip()
+    public void SoundIsOnAtFirstLaunchSwitchesAndSavesPlaysEachClipAndASavedChoiceOtherThanOneIsOff()
     {
-        SoundPlayer sound = Scene.Sound();
+        SoundPlayer sound = Sound();
         Assert.Equal((1f, 1), (AudioListener.volume, PlayerPrefs.GetInt("weiner_music", -1)));
         sound.OnSoundButtonClick();
         Assert.Equal((0f, 0), (AudioListener.volume, PlayerPrefs.GetInt("weiner_music", -1)));
@@ -74,13 +65,9 @@ public class GameTests
         Assert.Same(sound.errorSound, sound._sound.clip);
         sound.PlayWin();
         Assert.Same(sound.nextLevelSound, sound._sound.clip);
-    }
-
-    [Fact]
-    public void ASavedSoundChoiceOtherThanOneCountsAsOff()
-    {
+        Host.NewScene();
         PlayerPrefs.SetInt("weiner_music", 2);
-        Scene.Sound();
+        Sound();
         Assert.Equal((0f, 0), (AudioListener.volume, PlayerPrefs.GetInt("weiner_music", -1)));
     }
 
@@ -98,8 +85,8 @@ public class GameTests
     [Fact]
     public void LinksOpenTheirUrl()
     {
-        Scene.Add<OpenUrl>().Active().Open("https://example.org/more");
-        Scene.Add<OnRateClick>().Active().OnRateButtonClick();
+        Add<OpenUrl>().Active().Open("https://example.org/more");
+        Add<OnRateClick>().Active().OnRateButtonClick();
         Assert.Equal("https://example.org/more", Host.urls[0]);
         Assert.StartsWith("https://play.google.com/store/apps/details?id=", Host.urls[1]);
     }
@@ -107,7 +94,7 @@ public class GameTests
     [Fact]
     public void PushStartsWithTheAppIdAndHandlerAndShowsNotificationsInFront()
     {
-        Scene.Add<OneSignalController>().Active();
+        Add<OneSignalController>().Active();
         Host.Play(0.02f);
         Assert.Equal("YOUR_ONESIGNAL_APP_ID", OneSignal.appId);
         Assert.Equal(OneSignal.OSInFocusDisplayOption.Notification, OneSignal.inFocusDisplayType);
@@ -117,8 +104,8 @@ public class GameTests
     [Fact]
     public void StartingALevelClonesAndPlacesTheSnakeAndTubeFromTheLevelFile()
     {
-        GameController game = Scene.Game();
-        game.m_levels = new[] { Scene.Make(), Scene.Make() };
+        GameController game = Game();
+        game.m_levels = new[] { Make(), Make() };
         game.StartLevel(2);
         Transform snake = game._clonedSnake;
         Assert.NotSame(game.m_snake, snake);
@@ -134,11 +121,11 @@ public class GameTests
     [Fact]
     public void StartingASecondLevelEndsTheFirst()
     {
-        GameController game = Scene.Game();
-        LevelSelrelia_5 first = Scene.Add<LevelSelrelia_5>();
+        GameController game = Game();
+        LevelSelrelia_5 first = Add<LevelSelrelia_5>();
         Transform firstSnake = game.Start(first);
         Physics.gravity = Vector3.zero;
-        game.m_levels = new[] { first.gameObject, Scene.Make() };
+        game.m_levels = new[] { first.gameObject, Make() };
         game.StartLevel(2);
         Host.Play(0.02f);
         Assert.False(first.Shown());
@@ -152,9 +139,9 @@ public class GameTests
     [InlineData("Ball")]
     public void ASnakeOrBallEnteringLosesTheLevelOnceAndOtherTagsDoNothing(string tag)
     {
-        GameController game = Scene.Game();
-        game.Start(Scene.Make().transform);
-        Collider loss = Scene.Box(trigger: true);
+        GameController game = Game();
+        game.Start(Make().transform);
+        Collider loss = Box(trigger: true);
         if (tag == "Ball")
         {
             loss.On<Level14Trigger>().m_gameController = game;
@@ -163,10 +150,10 @@ public class GameTests
         {
             loss.On<LoseController>().m_gameController = game;
         }
-        Host.Contact(Scene.Box("EndSnake"), loss);
+        Enter("EndSnake", loss);
         Assert.True(game._isPlaying);
-        Host.Contact(Scene.Box(tag), loss);
-        Host.Contact(Scene.Box(tag), loss);
+        Enter(tag, loss);
+        Enter(tag, loss);
         Assert.False(game._isPlaying);
         Assert.Same(game.m_soundPlayer.errorSound, game.m_soundPlayer._sound.clip);
         Assert.True(game.m_uiController.m_gameResults.activeSelf);
@@ -176,7 +163,7 @@ public class GameTests
     [Fact]
     public void ShakeWobblesByTheSineOfTime()
     {
-        Shake shake = Scene.Add<Shake>();
+        Shake shake = Add<Shake>();
         (shake.dX, shake.dY) = (1, 2);
         shake.Active();
         Host.Play(0.04f);

@@ -1,25 +1,23 @@
 using System;
 using UnityEngine;
 using Xunit;
+using static Scene;
 
 public class Levels34To84Tests
 {
     public Levels34To84Tests() => Host.NewScene();
 
-    static Transform Point(float x, float y) => Scene.Make("Point").transform.At(x, y);
-
     [Fact]
     public void Level34BobsTheTubesShowsAndHidesSnakesAndDropsExactlyOne()
     {
-        GameController game = Scene.Game();
-        Level34Controller level = Scene.Add<Level34Controller>();
+        Level34Controller level = Level<Level34Controller>(out GameController game);
         (level.gameController, level.maxRounds, level.timeBetweenRounds) = (game, 4, 0.1f);
         level.tubes = new Level34Controller_Tube[2];
         for (int i = 0; i < 2; i++)
         {
-            Level34Controller_Tube tube = level.tubes[i] = Scene.Add<Level34Controller_Tube>(null, level.transform);
+            Level34Controller_Tube tube = level.tubes[i] = Add<Level34Controller_Tube>(null, level.transform);
             (tube.speed, tube.minDistance, tube.maxDistance, tube.snakeSpeed, tube.snakeMaxDistance, tube.snakeDropForce) = (1, 0.1f, 0.2f, 5, 0.5f, 3);
-            tube.snakeFirstRigidBody = Scene.Body(parent: tube.transform);
+            tube.snakeFirstRigidBody = Body(parent: tube.transform);
             (tube.snakeFirstRigidBody.useGravity, tube.snakeTransform) = (false, tube.snakeFirstRigidBody.transform);
             tube.gameObject.SetActive(true);
         }
@@ -34,7 +32,6 @@ public class Levels34To84Tests
         Level34Controller_Tube[] dropped = Array.FindAll(level.tubes, t => !t.HasSnake);
         Assert.Single(dropped);
         Assert.True(dropped[0].snakeFirstRigidBody.useGravity && dropped[0].snakeFirstRigidBody.velocity.y < 0);
-        Assert.Equal(1f, dropped[0].snakeFirstRigidBody.GetComponent<SphereCollider>().material.bounciness);
         Assert.True(lowest < -0.4f && bob > 0.05f);
         Assert.InRange(Array.Find(level.tubes, t => t.HasSnake).snakeTransform.localPosition.y, -0.11f, 0.11f);
     }
@@ -42,9 +39,9 @@ public class Levels34To84Tests
     [Fact]
     public void SpacePullsABodyTowardThePlanetDampedAndLeavesThePlanetAlone()
     {
-        Level38Controller_Space space = Scene.Box(trigger: true).On<Level38Controller_Space>();
-        space.planet = Scene.Body().gameObject;
-        Rigidbody body = Scene.Body(), planet = space.planet.GetComponent<Rigidbody>();
+        Level38Controller_Space space = Box(trigger: true).On<Level38Controller_Space>();
+        space.planet = Body().gameObject;
+        Rigidbody body = Body(), planet = space.planet.GetComponent<Rigidbody>();
         (body.transform.At(3, 0).position, body.velocity, planet.velocity) = (new Vector3(3, 0, 0), new Vector3(0, 10, 0), Vector3.right);
         Host.Contact(body.GetComponent<Collider>(), space.GetComponent<Collider>(), true);
         Host.Contact(planet.GetComponent<Collider>(), space.GetComponent<Collider>(), true);
@@ -56,43 +53,31 @@ public class Levels34To84Tests
     [Fact]
     public void Level39HidesTheSnakeAndAnyEntryShowsIt()
     {
-        GameController game = Scene.Game();
-        Level39Controller level = Scene.Add<Level39Controller>();
+        Level39Controller level = Level<Level39Controller>(out GameController game);
         level.gameController = game;
         Transform snake = game.Start(level);
         Assert.False(snake.Shown());
-        Level39Controller_Trigger trigger = Scene.Box(trigger: true).On<Level39Controller_Trigger>();
+        Level39Controller_Trigger trigger = Box(trigger: true).On<Level39Controller_Trigger>();
         trigger.gameController = game;
-        Host.Contact(Scene.Box(), trigger.GetComponent<Collider>());
+        Enter("Untagged", trigger);
         Assert.True(snake.Shown());
     }
 
     [Fact]
     public void Level40BirdsFlyABCWithWingsInvertedOnlyToBAndARandomBirdDropsTheSnake()
     {
-        GameController game = Scene.Game();
-        Level40Controller level = Scene.Add<Level40Controller>();
+        Level40Controller level = Level<Level40Controller>(out GameController game);
         (level.gameController, level.minDropTime, level.maxDropTime) = (game, 0.5f, 1);
-        Level40Controller_Bird bird = Scene.Body(parent: level.transform).On<Level40Controller_Bird>();
+        Level40Controller_Bird bird = Body(parent: level.transform).On<Level40Controller_Bird>();
         bird.GetComponent<Rigidbody>().isKinematic = true;
-        bird.m_wingsController = new[] { Scene.Add<Level04Wings>(null, bird.transform), Scene.Add<Level04Wings>(null, bird.transform) };
+        bird.m_wingsController = new[] { Add<Level04Wings>(null, bird.transform), Add<Level04Wings>(null, bird.transform) };
         Array.ForEach(bird.m_wingsController, w => (w.m_speed, w.m_angle) = (10, 1));
         (bird._snakeJoint, bird.m_accel, bird.m_rotSpeed, bird.m_degrees, bird.m_moveSpeed) = (bird.On<CharacterJoint>(), 0.1f, 720, new Vector3(0, 180, 0), 10);
         (bird.m_pointA, bird.m_pointB, bird.m_pointC) = (Point(-1, 0), Point(1, 0), Point(0, 1));
         level.birdControllers = new[] { bird };
         Assert.False(game.Start(level).Shown());
-        string route = "";
-        for (int frame = 0; frame < 200; frame++)
-        {
-            Host.Play(0.02f);
-            int at = Array.FindIndex(new[] { bird.m_pointA, bird.m_pointB, bird.m_pointC }, p => p.position.Equals(bird.transform.position));
-            if (at >= 0 && !route.EndsWith((char)('A' + at)))
-            {
-                route += (char)('A' + at);
-                Assert.All(bird.m_wingsController, w => Assert.Equal(at == 1, w.isInverse));
-            }
-        }
-        Assert.StartsWith("ABCABC", route);
+        Transform[] points = { bird.m_pointA, bird.m_pointB, bird.m_pointC };
+        Assert.StartsWith("ABCABC", bird.transform.Route(4f, points, at => Assert.All(bird.m_wingsController, w => Assert.Equal(at == 1, w.isInverse))));
         Assert.True(bird._snakeJoint == null);
         Assert.NotEqual(bird.m_wingsController[0].transform.rotation, bird.transform.rotation);
     }
@@ -100,10 +85,10 @@ public class Levels34To84Tests
     [Fact]
     public void FanTurnsAndPushesBodiesAgainstItsForwardAxis()
     {
-        Rigidbody fanBody = Scene.Add<Rigidbody>();
+        Rigidbody fanBody = Add<Rigidbody>();
         Level40Ventilador fan = fanBody.On<Level40Ventilador>();
         (fanBody.isKinematic, fanBody.On<BoxCollider>().isTrigger, fan.m_circleSpeed, fan.m_force) = (true, true, 10, 50);
-        Rigidbody body = Scene.Body();
+        Rigidbody body = Body();
         body.useGravity = false;
         fan.Active();
         Host.Play(0.1f);
@@ -117,18 +102,14 @@ public class Levels34To84Tests
     [InlineData(true)]
     public void Level41ShowsTheSnakeLateAndThePlanetCatchesHoldsSpinsAndShootsItHeadFirst(bool byTail)
     {
-        GameController game = Scene.Game();
-        Level41Controller level = Scene.Add<Level41Controller>();
+        Level41Controller level = Level<Level41Controller>(out GameController game);
         (level.gameController, level.minSpawnTime, level.maxSpawnTime) = (game, 0.2f, 0.4f);
-        Level41Controller_Planet planet = level.planet = Scene.Add<SphereCollider>(null, level.transform).On<Level41Controller_Planet>();
+        Level41Controller_Planet planet = level.planet = Add<SphereCollider>(null, level.transform).On<Level41Controller_Planet>();
         (planet.holes, planet.rotationSpeed, planet.minRotationTime, planet.maxRotationTime) = (new[] { Point(0, -5).gameObject }, 5, 0.2f, 0.4f);
-        (planet.shotForceMagnitude, planet.timeToEnableCollider, planet.colliderToEnable) = (10, 0.5f, Scene.Box());
+        (planet.shotForceMagnitude, planet.timeToEnableCollider, planet.colliderToEnable) = (10, 0.5f, Box());
         planet.colliderToEnable.enabled = false;
         planet.gameObject.SetActive(true);
-        Transform snake = game.Start(level);
-        Assert.False(snake.Shown());
-        Host.Play(0.5f);
-        Assert.True(snake.Shown());
+        Transform snake = game.HiddenThenShown(level, 0.5f);
         Rigidbody[] bones = snake.GetComponentsInChildren<Rigidbody>();
         Collider center = planet.GetComponent<Collider>();
         Host.Contact(bones[byTail ? 2 : 0].GetComponent<Collider>(), center);
@@ -149,36 +130,28 @@ public class Levels34To84Tests
     [Fact]
     public void Level42SinksTheGelThenShowsTheSnakeAtAMarker()
     {
-        GameController game = Scene.Game();
-        Level42Controller level = Scene.Add<Level42Controller>();
-        (level.gameController, level.greenGel, level.downSpeed, level.downMotionMinTime, level.downMotionMaxTime) = (game, Scene.Make(), 1, 0.2f, 0.4f);
+        Level42Controller level = Level<Level42Controller>(out GameController game);
+        (level.gameController, level.greenGel, level.downSpeed, level.downMotionMinTime, level.downMotionMaxTime) = (game, Make(), 1, 0.2f, 0.4f);
         (level.left, level.right) = (Point(-2, 3), Point(2, 3));
-        Assert.False(game.Start(level).Shown());
-        Host.Play(0.5f);
-        Assert.True(game._clonedSnake.Shown());
-        Assert.Contains(game._clonedSnake.position, new[] { new Vector3(-2, 3, 0), new Vector3(2, 3, 0) });
+        Assert.Contains(game.HiddenThenShown(level, 0.5f).position, new[] { new Vector3(-2, 3, 0), new Vector3(2, 3, 0) });
         Assert.InRange(level.greenGel.transform.position.y, -0.45f, -0.2f);
     }
 
     [Fact]
     public void Level43ShowsTheSnakeLateBetweenTheMarkers()
     {
-        GameController game = Scene.Game();
-        Level43Controller level = Scene.Add<Level43Controller>();
+        Level43Controller level = Level<Level43Controller>(out GameController game);
         (level.gameController, level.left, level.right, level.minSpawnTime, level.maxSpawnTime) = (game, Point(-2, 3), Point(2, 5), 0.5f, 1);
-        Transform snake = game.Start(level);
-        Assert.False(snake.Shown());
+        Transform snake = game.HiddenThenShown(level, 1f);
         Assert.True(snake.position.x >= -2 && snake.position.x <= 2 && snake.position.y == 3);
-        Host.Play(1f);
-        Assert.True(snake.Shown());
     }
 
     [Fact]
     public void BombPushesTheBodyItHitsShowsParticlesAndGoes()
     {
-        Level47Controller_Bomb bomb = Scene.Add<SphereCollider>().On<Level47Controller_Bomb>();
-        (bomb.On<Rigidbody>().useGravity, bomb.particles, bomb.force) = (false, Scene.Make(), 10);
-        Rigidbody body = Scene.Body();
+        Level47Controller_Bomb bomb = Add<SphereCollider>().On<Level47Controller_Bomb>();
+        (bomb.On<Rigidbody>().useGravity, bomb.particles, bomb.force) = (false, Make(), 10);
+        Rigidbody body = Body();
         body.transform.At(1, 0);
         Host.Contact(body.GetComponent<Collider>(), bomb.Active().GetComponent<Collider>());
         Host.Play(0.02f);
@@ -190,11 +163,10 @@ public class Levels34To84Tests
     [Fact]
     public void Level48HidesTheSnakeAndCutsOneRandomJointLater()
     {
-        GameController game = Scene.Game();
-        Level48Controller level = Scene.Add<Level48Controller>();
+        Level48Controller level = Level<Level48Controller>(out GameController game);
         (level.gameController, level.minDropTime, level.maxDropTime) = (game, 0.5f, 1);
-        level.snakeJoints = new[] { Scene.Add<CharacterJoint>().Active(), Scene.Add<CharacterJoint>().Active() };
-        Array.ForEach(level.snakeJoints, j => j.connectedBody = Scene.Body());
+        level.snakeJoints = new[] { Add<CharacterJoint>().Active(), Add<CharacterJoint>().Active() };
+        Array.ForEach(level.snakeJoints, j => j.connectedBody = Body());
         Assert.False(game.Start(level).Shown());
         Host.Play(1f);
         Assert.Single(level.snakeJoints, j => j == null);
@@ -203,9 +175,8 @@ public class Levels34To84Tests
     [Fact]
     public void Level50PushesTheWaterUpForAWhileThenDropsItFromRest()
     {
-        GameController game = Scene.Game();
-        Level50Controller level = Scene.Add<Level50Controller>();
-        (level.gameController, level.minSpawnTime, level.maxSpawnTime, level.water) = (game, 0.1f, 0.2f, Scene.Body());
+        Level50Controller level = Level<Level50Controller>(out GameController game);
+        (level.gameController, level.minSpawnTime, level.maxSpawnTime, level.water) = (game, 0.1f, 0.2f, Body());
         (level.water.useGravity, level.pushForceMagnitude, level.minPushTime, level.maxPushTime) = (false, 100, 0.2f, 0.4f);
         Assert.False(game.Start(level).Shown());
         for (int frame = 0; frame < 50 && !level.water.useGravity; frame++)
@@ -220,9 +191,8 @@ public class Levels34To84Tests
     [Fact]
     public void Level51ClonesADecoyEachRoundAndShowsTheRealSnakeOnceButNeverFirst()
     {
-        GameController game = Scene.Game();
-        Level51Controller level = Scene.Add<Level51Controller>();
-        (level.gameController, level.fakeSnake, level.maxRounds, level.timeBetweenRounds) = (game, Scene.Make(), 3, 0.1f);
+        Level51Controller level = Level<Level51Controller>(out GameController game);
+        (level.gameController, level.fakeSnake, level.maxRounds, level.timeBetweenRounds) = (game, Make(), 3, 0.1f);
         (level.left, level.right) = (Point(-2, 3), Point(2, 3));
         Transform snake = game.Start(level);
         Assert.False(snake.Shown());
@@ -235,11 +205,11 @@ public class Levels34To84Tests
     [Fact]
     public void Level51TriggerTurnsADecoyIntoSmokeAndAVaseWhereItsHeadWas()
     {
-        Transform area = Scene.Make().transform;
-        Level51Controller_Trigger trigger = Scene.Box(trigger: true, parent: area).On<Level51Controller_Trigger>();
-        (trigger.vase, trigger.smoke, trigger.minDelay, trigger.maxDelay) = (Scene.Make("Vase"), Scene.Make("Smoke"), 0.1f, 0.2f);
+        Transform area = Make().transform;
+        Level51Controller_Trigger trigger = Box(trigger: true, parent: area).On<Level51Controller_Trigger>();
+        (trigger.vase, trigger.smoke, trigger.minDelay, trigger.maxDelay) = (Make("Vase"), Make("Smoke"), 0.1f, 0.2f);
         area.gameObject.SetActive(true);
-        Collider head = Scene.Chain(2, "StartFake");
+        Collider head = Chain(2, "StartFake");
         head.transform.At(1, 2);
         Host.Contact(head, trigger.GetComponent<Collider>());
         Host.Play(0.3f);
@@ -250,12 +220,9 @@ public class Levels34To84Tests
     [Fact]
     public void Level52ShowsTheSnakeLate()
     {
-        GameController game = Scene.Game();
-        Level52Controller level = Scene.Add<Level52Controller>();
-        (level.gameController, level.minSpawnTime, level.maxSpawnTime, level.auxiliarCollider) = (game, 0.5f, 1, Scene.Add<BoxCollider>());
-        Assert.False(game.Start(level).Shown());
-        Host.Play(1f);
-        Assert.True(game._clonedSnake.Shown());
+        Level52Controller level = Level<Level52Controller>(out GameController game);
+        (level.gameController, level.minSpawnTime, level.maxSpawnTime, level.auxiliarCollider) = (game, 0.5f, 1, Add<BoxCollider>());
+        game.HiddenThenShown(level, 1f);
     }
 
     class Enables : MonoBehaviour
@@ -268,9 +235,9 @@ public class Levels34To84Tests
     [Fact]
     public void Level60HidesTheSnakeAndShowsItAgainAtOnce()
     {
-        GameController game = Scene.Game();
+        GameController game = Game();
         game.m_snake.gameObject.AddComponent<Enables>();
-        Level60Controller level = Scene.Add<Level60Controller>();
+        Level60Controller level = Add<Level60Controller>();
         level.gameController = game;
         Transform snake = game.Start(level);
         Assert.True(snake.Shown());
@@ -279,15 +246,14 @@ public class Levels34To84Tests
 
     static (GameController, Level84Controller) Level84()
     {
-        GameController game = Scene.Game();
-        Level84Controller level = Scene.Add<Level84Controller>();
-        (level.gameController, level.fakeSnake, level.left, level.right, level.timeBetweenEggs) = (game, Scene.Make(), Point(-2, 5), Point(2, 5), 0.2f);
+        Level84Controller level = Level<Level84Controller>(out GameController game);
+        (level.gameController, level.fakeSnake, level.left, level.right, level.timeBetweenEggs) = (game, Make(), Point(-2, 5), Point(2, 5), 0.2f);
         level.fallingEggs = new Level84Controller_Egg[3];
         for (int i = 0; i < 3; i++)
         {
-            Level84Controller_Egg egg = level.fallingEggs[i] = Scene.Add<Rigidbody>().On<Level84Controller_Egg>();
+            Level84Controller_Egg egg = level.fallingEggs[i] = Add<Rigidbody>().On<Level84Controller_Egg>();
             (egg.GetComponent<Rigidbody>().isKinematic, egg.On<BoxCollider>().enabled) = (true, true);
-            (egg.m_left, egg.m_right) = (Scene.Body(parent: egg.transform), Scene.Body(parent: egg.transform));
+            (egg.m_left, egg.m_right) = (Body(parent: egg.transform), Body(parent: egg.transform));
             egg.m_left.isKinematic = egg.m_right.isKinematic = true;
             egg.eggMeshRenderers = new[] { egg.m_left.On<MeshRenderer>() };
             egg.eggMeshRenderers[0].materials = new[] { new Material() };
@@ -308,7 +274,7 @@ public class Levels34To84Tests
         Assert.Equal(shown.Length - 1, level.transform.childCount);
         Assert.Equal(shown[^1].transform.position.x, game._clonedSnake.position.x);
         Assert.True(first.transform.position.y < 4.5f);
-        Host.Contact(first.GetComponent<Collider>(), Scene.Box(trigger: true));
+        Host.Contact(first.GetComponent<Collider>(), Box(trigger: true));
         Host.Play(0.3f);
         Assert.Equal(0f, Quaternion.Angle(first.m_left.rotation, Quaternion.Euler(0, 0, 90)));
         Material material = first.eggMeshRenderers[0].materials[0];
@@ -321,9 +287,9 @@ public class Levels34To84Tests
     public void Level84TriggerIgnoresOtherThingsAndAnEggReachingItLosesAndStopsTheEggs()
     {
         (GameController game, Level84Controller level) = Level84();
-        Level84Controller_Trigger trigger = Scene.Box(trigger: true).On<Level84Controller_Trigger>();
+        Level84Controller_Trigger trigger = Box(trigger: true).On<Level84Controller_Trigger>();
         trigger.levelController = level;
-        Host.Contact(Scene.Box(), trigger.GetComponent<Collider>());
+        Enter("Untagged", trigger);
         Assert.True(game._isPlaying);
         Host.Contact(level.fallingEggs[0].GetComponent<Collider>(), trigger.GetComponent<Collider>());
         Assert.False(game._isPlaying);

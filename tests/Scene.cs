@@ -5,9 +5,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>
-/// Builds test scenes as a scene load does: objects made inactive, fields set, then set active.
-/// </summary>
+// Builds test scenes as a scene load does: objects made inactive, fields set, then set active.
 static class Scene
 {
     public static GameObject Make(string name = "Object", Transform parent = null, string tag = "Untagged")
@@ -18,10 +16,7 @@ static class Scene
         return o;
     }
 
-    public static T Add<T>(string name = null, Transform parent = null, string tag = "Untagged") where T : Component
-    {
-        return Make(name ?? typeof(T).Name, parent, tag).AddComponent<T>();
-    }
+    public static T Add<T>(string name = null, Transform parent = null, string tag = "Untagged") where T : Component => Make(name ?? typeof(T).Name, parent, tag).AddComponent<T>();
 
     public static T On<T>(this Component c) where T : Component => c.gameObject.AddComponent<T>();
 
@@ -37,6 +32,12 @@ static class Scene
         return t;
     }
 
+    public static Transform Point(float x, float y) => Make("Point").transform.At(x, y);
+
+    public static T Collider<T>() where T : Component => Box(trigger: true).On<T>();
+
+    public static void Enter(string tag, Component c) => Host.Contact(Box(tag), c.GetComponent<Collider>());
+
     public static Collider Box(string tag = "Untagged", Transform parent = null, bool trigger = false)
     {
         BoxCollider box = Add<BoxCollider>("Box", parent, tag);
@@ -51,9 +52,7 @@ static class Scene
         return body.Active();
     }
 
-    /// <summary>
-    /// The main camera at (0, 0, -10): the screen's top edge at depth 10 runs from x -3.25 to 3.25.
-    /// </summary>
+    // At (0, 0, -10), the screen's top edge at depth 10 runs from x -3.25 to 3.25.
     public static Camera Camera()
     {
         Camera camera = Add<Camera>("Camera", null, "MainCamera").Active();
@@ -89,10 +88,7 @@ static class Scene
         return sound.Active();
     }
 
-    /// <summary>
-    /// An inactive snake: Snake / Armature / head / Bone / tail, with bodies from the head down; the
-    /// head and tail tagged Start and End with `start`'s suffix ("Snake" or "Fake").
-    /// </summary>
+    // Inactive: Snake / Armature / head / Bone / tail, bodies from the head down, tagged StartX and EndX.
     public static GameObject Snake(string start = "StartFake")
     {
         GameObject snake = Make("Snake");
@@ -106,9 +102,7 @@ static class Scene
         return snake;
     }
 
-    /// <summary>
-    /// A new scene with the camera at (0, 0, -10) and a GameController with one level slot.
-    /// </summary>
+    // A new scene with the camera and a GameController with one level slot.
     public static GameController Game()
     {
         Host.NewScene();
@@ -123,10 +117,13 @@ static class Scene
         return game.Active();
     }
 
-    /// <summary>
-    /// Makes `level` level 1 and starts it as the level list does, then plays past the levels' 0.66 s
-    /// start.
-    /// </summary>
+    public static T Level<T>(out GameController game) where T : Component
+    {
+        game = Game();
+        return Add<T>();
+    }
+
+    // Starts `level` as level 1, as the level list does, and plays past the levels' 0.66 s start.
     public static Transform Start(this GameController game, Component level, float seconds = 0.7f)
     {
         game.m_levels[0] = level.gameObject;
@@ -137,11 +134,18 @@ static class Scene
 
     public static bool Shown(this Component c) => c.gameObject.activeSelf;
 
+    public static Transform HiddenThenShown(this GameController game, Component level, float delay)
+    {
+        Transform snake = game.Start(level);
+        Assert.False(snake.Shown());
+        Host.Play(delay);
+        Assert.True(snake.Shown());
+        return snake;
+    }
+
     static int _chains;
 
-    /// <summary>
-    /// A collider tagged `tag` under `parents` active objects, the top one named apart from others.
-    /// </summary>
+    // A collider tagged `tag` under `parents` active objects, the top one named apart from others.
     public static Collider Chain(int parents, string tag)
     {
         Transform t = null;
@@ -155,10 +159,8 @@ static class Scene
 
     public static Collider Head(this Transform snake) => snake.GetChild(0).GetChild(0).GetComponent<Collider>();
 
-    /// <summary>
-    /// Plays frame by frame and spells the points reached in turn: "ABA" for A, then B, then A.
-    /// </summary>
-    public static string Route(this Transform t, float seconds, params Transform[] points)
+    // Plays frame by frame and spells the points reached in turn ("ABA": A, B, A), telling `reached`.
+    public static string Route(this Transform t, float seconds, Transform[] points, Action<int> reached = null)
     {
         string route = "";
         for (float end = Time.time + seconds; Time.time < end;)
@@ -168,6 +170,7 @@ static class Scene
             if (at >= 0 && !route.EndsWith((char)('A' + at)))
             {
                 route += (char)('A' + at);
+                reached?.Invoke(at);
             }
         }
         return route;
