@@ -24,7 +24,7 @@ public class SelreliaTests
         Enter("EndFake", first);
         Enter("StartFake", first);
         Host.Play(0.2f);
-        Assert.True(!fake.Shown() && level.m_fakeSnake2.activeSelf);
+        Assert.True(!fake.Shown() && level.m_fakeSnake2.activeSelf && !snake.Shown());
         Assert.Equal(-fake.position.y, level.m_fakeSnake2.transform.position.y);
         Enter("StartFake", second);
         Host.Play(0.2f);
