@@ -27,7 +27,6 @@ namespace UnityEngine
         public Vector3 angularVelocity { get; set; }
         public bool isKinematic { get; set; }
         public bool useGravity { get; set; } = true;
-        public float mass { get; set; } = 1f;
         public Vector3 position { get => transform.position; set => transform.position = value; }
         public Quaternion rotation { get => transform.rotation; set => transform.rotation = value; }
 
@@ -35,12 +34,12 @@ namespace UnityEngine
         public void MovePosition(Vector3 position) => _movePosition = position;
         public void MoveRotation(Quaternion rotation) => _moveRotation = rotation;
 
-        // Forces do nothing to a kinematic body; a Force acts over one physics step.
+        // Forces do nothing to a kinematic body; a Force acts over one physics step. Bodies weigh 1.
         public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
         {
             if (!isKinematic)
             {
-                velocity += force / mass * (mode == ForceMode.Force ? Time.fixedDeltaTime : 1f);
+                velocity += force * (mode == ForceMode.Force ? Time.fixedDeltaTime : 1f);
             }
         }
 

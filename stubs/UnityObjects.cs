@@ -52,7 +52,6 @@ namespace UnityEngine
 
         public string tag { get; set; } = "Untagged";
         public Transform transform => (Transform)_components[0];
-        public GameObject gameObject => this;
         public bool activeSelf => _activeSelf;
         public bool activeInHierarchy => _activeSelf && (transform._parent == null || transform._parent.gameObject.activeInHierarchy);
 

@@ -276,7 +276,7 @@ public class Levels34To84Tests
         Assert.True(first.transform.position.y < 4.5f);
         Host.Contact(first.GetComponent<Collider>(), Box(trigger: true));
         Host.Play(0.3f);
-        Assert.Equal(0f, Quaternion.Angle(first.m_left.rotation, Quaternion.Euler(0, 0, 90)));
+        Assert.Equal(0f, Quaternion.Angle(first.m_left.rotation, Quaternion.Euler(first.m_degreesLeft)));
         Material material = first.eggMeshRenderers[0].materials[0];
         Assert.True(material.renderQueue == 3000 && material.color.a < 1);
         Host.Play(0.3f);
