@@ -70,16 +70,16 @@ public class Levels34To84Tests
         (level.gameController, level.minDropTime, level.maxDropTime) = (game, 0.5f, 1);
         Level40Controller_Bird bird = Body(parent: level.transform).On<Level40Controller_Bird>();
         bird.GetComponent<Rigidbody>().isKinematic = true;
-        bird.m_wingsController = new[] { Add<Level04Wings>(null, bird.transform), Add<Level04Wings>(null, bird.transform) };
+        bird.m_wingsController = new[] { Add<Level04Wings>(null, bird.transform).Active(), Add<Level04Wings>(null, bird.transform).Active() };
         Array.ForEach(bird.m_wingsController, w => (w.m_speed, w.m_angle) = (10, 1));
         (bird._snakeJoint, bird.m_accel, bird.m_rotSpeed, bird.m_degrees, bird.m_moveSpeed) = (bird.On<CharacterJoint>(), 0.1f, 720, new Vector3(0, 180, 0), 10);
         (bird.m_pointA, bird.m_pointB, bird.m_pointC) = (Point(-1, 0), Point(1, 0), Point(0, 1));
         level.birdControllers = new[] { bird };
         Assert.False(game.Start(level).Shown());
         Transform[] points = { bird.m_pointA, bird.m_pointB, bird.m_pointC };
-        Assert.StartsWith("ABCABC", bird.transform.Route(4f, points, at => Assert.All(bird.m_wingsController, w => Assert.Equal(at == 1, w.isInverse))));
+        Quaternion Flap(bool inverse) => bird.transform.rotation * Quaternion.Euler(0, 0, (inverse ? -1 : 1) * Mathf.Sin(Time.time * 10));
+        Assert.StartsWith("ABCABC", bird.transform.Route(4f, points, at => Assert.All(bird.m_wingsController, w => Assert.True(w.isInverse == (at == 1) && Quaternion.Angle(w.transform.rotation, Flap(at == 1)) < 0.1f))));
         Assert.True(bird._snakeJoint == null);
-        Assert.NotEqual(bird.m_wingsController[0].transform.rotation, bird.transform.rotation);
     }
 
     [Fact]
