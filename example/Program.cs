@@ -120,9 +120,10 @@ static class Program
         foreach (int level in new[] { 1, 2 })
         {
             uiController.UISelecLevel(false);
+            GameObject played = gameController.m_levels[level - 1];
             gameController.StartLevel(level);
             Transform snake = gameController._clonedSnake;
-            Console.WriteLine($"level {level} chosen: snake active {snake.gameObject.activeSelf} at {snake.position}, tube at {gameController.m_tube.transform.position}, level object active {gameController.m_levels[level - 1].activeSelf}, game screen active {uiController.m_gameScreen.activeSelf}");
+            Console.WriteLine($"level {level} chosen: snake active {snake.gameObject.activeSelf} at {snake.position}, tube at {gameController.m_tube.transform.position}, level object active {played.activeSelf}, game screen active {uiController.m_gameScreen.activeSelf}");
             bool wasHidden = false;
             for (float end = Time.time + 10f; !(wasHidden && snake.gameObject.activeSelf) && Time.time < end;)
             {

@@ -15,7 +15,8 @@ public class GameController : MonoBehaviour
     public Transform m_snake;
     public GameObject m_tube;
     /// <summary>
-    /// One object per level, in level order, each inactive until its level is played.
+    /// One object per level, in level order, each inactive until its level is played. Starting a
+    /// level puts a fresh copy of its object here for the next play, so each play starts as set up.
     /// </summary>
     public GameObject[] m_levels;
 
@@ -23,7 +24,7 @@ public class GameController : MonoBehaviour
     public bool _isPlaying;
 
     private LevelsContainer _levelsContainer;
-    private int _currentLevel;
+    private GameObject _playedLevel;
 
     void Awake()
     {
@@ -36,9 +37,10 @@ public class GameController : MonoBehaviour
     /// </summary>
     public void StartLevel(int level)
     {
-        if (_currentLevel > 0)
+        if (_playedLevel)
         {
-            m_levels[_currentLevel - 1].SetActive(false);
+            _playedLevel.SetActive(false);
+            Destroy(_playedLevel);
             Destroy(_clonedSnake.gameObject);
         }
         Level data = Array.Find(_levelsContainer.Levels, l => l.id == level);
@@ -55,9 +57,10 @@ public class GameController : MonoBehaviour
         m_tube.transform.position = ToVector(data.posTub);
         m_tube.transform.localScale = ToVector(data.scaleTub);
 
-        _currentLevel = level;
+        _playedLevel = m_levels[level - 1];
+        m_levels[level - 1] = Instantiate(_playedLevel, _playedLevel.transform.parent);
         _isPlaying = true;
-        m_levels[level - 1].SetActive(true);
+        _playedLevel.SetActive(true);
         m_uiController.UIGame(true);
     }
 

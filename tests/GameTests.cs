@@ -102,11 +102,17 @@ public class GameTests
     }
 
     [Fact]
-    public void StartingALevelClonesAndPlacesTheSnakeAndTubeFromTheLevelFile()
+    public void StartingALevelEndsTheOneBeforeClonesAndPlacesTheSnakeAndTubeFromTheLevelFileAndAReplayStartsAsSetUp()
     {
         GameController game = Game();
-        game.m_levels = new[] { Make(), Make() };
+        GameObject second = Make();
+        game.m_levels = new[] { Make(), second };
+        LevelSelrelia_5 first = Add<LevelSelrelia_5>();
+        first.m_speed = 2;
+        Transform firstSnake = game.Start(first);
+        first.OnSnakeTrigger();
         game.StartLevel(2);
+        Assert.Equal(new Vector3(0, -12.81f, 0), Physics.gravity);
         Transform snake = game._clonedSnake;
         Assert.NotSame(game.m_snake, snake);
         Assert.True(snake.Shown());
@@ -115,23 +121,13 @@ public class GameTests
         Assert.Equal(new Vector3(0.8f, 0.8f, 0.8f), snake.localScale);
         Assert.All(snake.GetComponentsInChildren<Collider>(), c => Assert.Equal((0.5f, 0.6f), (c.material.bounciness, c.material.dynamicFriction)));
         Assert.Equal((new Vector3(-1, -4, 0), new Vector3(1.5f, 1, 1)), (game.m_tube.transform.position, game.m_tube.transform.localScale));
-        Assert.True(game.m_levels[1].activeSelf && game._isPlaying && game.m_uiController.m_gameScreen.activeSelf);
-    }
-
-    [Fact]
-    public void StartingASecondLevelEndsTheFirst()
-    {
-        GameController game = Game();
-        LevelSelrelia_5 first = Add<LevelSelrelia_5>();
-        Transform firstSnake = game.Start(first);
-        Physics.gravity = Vector3.zero;
-        game.m_levels = new[] { first.gameObject, Make() };
-        game.StartLevel(2);
+        Assert.True(second.activeSelf && game._isPlaying && game.m_uiController.m_gameScreen.activeSelf);
         Host.Play(0.02f);
-        Assert.False(first.Shown());
-        Assert.Equal(new Vector3(0, -12.81f, 0), Physics.gravity);
-        Assert.True(firstSnake == null);
-        Assert.True(game._clonedSnake);
+        Assert.True(first == null && firstSnake == null);
+        LevelSelrelia_5 again = game.m_levels[0].GetComponent<LevelSelrelia_5>();
+        game.StartLevel(1);
+        again.OnSnakeTrigger();
+        Assert.Equal(2, Physics.gravity.x);
     }
 
     [Theory]

@@ -167,7 +167,8 @@ public class Levels8To31Tests
         Assert.Equal(new[] { "Couldn't find a showing cat!" }, Host.errors);
         Assert.True(level.snakesJoint[0] && level.snakesJoint[1] && level.cats[0].transform.position.x < -0.9f);
         Host.Contact(level.cats[1].GetComponent<Collider>(), Box(trigger: true));
-        game.Start(level, 1.7f);
+        game.StartLevel(1);
+        Host.Play(1.7f);
         Assert.True(level.snakesJoint[0] && level.snakesJoint[1] == null);
     }
 
