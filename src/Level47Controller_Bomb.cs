@@ -15,12 +15,15 @@ public class Level47Controller_Bomb : MonoBehaviour
     }
 
     /// <summary>
-    /// Any collision pushes only the body it hit, then shows the particles at the bomb and destroys
-    /// it, so it fires once. The collider hit needs an attached Rigidbody.
+    /// Any collision pushes only the body it hit, if the collider hit has one, then shows the
+    /// particles at the bomb and destroys it, so it fires once.
     /// </summary>
     private void OnCollisionEnter(Collision collision)
     {
-        collision.collider.attachedRigidbody.AddExplosionForce(force, bombRigidbody.position, radius, lift, ForceMode.Impulse);
+        if (collision.collider.attachedRigidbody != null)
+        {
+            collision.collider.attachedRigidbody.AddExplosionForce(force, bombRigidbody.position, radius, lift, ForceMode.Impulse);
+        }
 
         particles.transform.position = bombRigidbody.position;
         particles.SetActive(true);
