@@ -76,7 +76,7 @@ public class Level26Controller : MonoBehaviour
         }
         while (!cats[randIndex].IsShowing);
 
-        if (counter < maxCounter)
+        if (cats[randIndex].IsShowing)
         {
             Destroy(snakesJoint[randIndex]);
         }
