@@ -43,7 +43,7 @@ public class Level13Level : MonoBehaviour
     IEnumerator SetTrueSnake()
     {
         // Realtime wait, so the 0.66 s start delay still passes when Time.timeScale is changed.
-        yield return new WaitForSecondsRealtime(0.66f);
+        yield return new WaitForSecondsRealtime(Utilidades.startLevelTime);
 
         m_gameController._clonedSnake.gameObject.SetActive(false);
         m_water.SetActive(true);
@@ -59,7 +59,7 @@ public class Level13Level : MonoBehaviour
 
     IEnumerator CreateFakes()
     {
-        yield return new WaitForSecondsRealtime(0.66f);
+        yield return new WaitForSecondsRealtime(Utilidades.startLevelTime);
 
         for (int i = 0; i < m_totalFakes; i++)
         {
@@ -75,7 +75,7 @@ public class Level13Level : MonoBehaviour
 
     IEnumerator CreateObs()
     {
-        yield return new WaitForSecondsRealtime(0.66f);
+        yield return new WaitForSecondsRealtime(Utilidades.startLevelTime);
 
         for (int i = 0; i < m_totalObs; i++)
         {

@@ -27,7 +27,7 @@ public class Level14Ballon : MonoBehaviour
 
         // Movement starts after the same 0.66 s delay the other levels use; the explosion timer is
         // counted from enable, so it is independent of that delay.
-        Invoke(nameof(InvokeSetLevel), 0.66f);
+        Invoke(nameof(InvokeSetLevel), Utilidades.startLevelTime);
 
         float randTime = Random.Range(m_randMin, m_randMax);
         Invoke(nameof(InvokeExplosion), randTime);

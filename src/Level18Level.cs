@@ -25,7 +25,7 @@ public class Level18Level : MonoBehaviour
 
     IEnumerator SetLevel()
     {
-        yield return new WaitForSecondsRealtime(0.66f);
+        yield return new WaitForSecondsRealtime(Utilidades.startLevelTime);
 
         m_gameController._clonedSnake.gameObject.SetActive(false);
         float randPos = Random.Range(_topLeft.x, _topRight.x);

@@ -36,7 +36,7 @@ public class Level20Level : MonoBehaviour
 
     IEnumerator SetLevel()
     {
-        yield return new WaitForSeconds(0.66f);
+        yield return new WaitForSeconds(Utilidades.startLevelTime);
 
         m_shadow.gameObject.SetActive(true);
         StartCoroutine(RotateShadow());

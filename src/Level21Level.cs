@@ -20,7 +20,7 @@ public class Level21Level : MonoBehaviour
 
     IEnumerator Explosion()
     {
-        yield return new WaitForSecondsRealtime(0.66f);
+        yield return new WaitForSecondsRealtime(Utilidades.startLevelTime);
 
         m_baseL.SetActive(true);
         m_baseR.SetActive(true);

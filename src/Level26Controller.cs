@@ -38,7 +38,7 @@ public class Level26Controller : MonoBehaviour
 
     IEnumerator _SetLevel()
     {
-        yield return new WaitForSecondsRealtime(0.66f);
+        yield return new WaitForSecondsRealtime(Utilidades.startLevelTime);
 
         levelStarted = true;
         for (int a = 0; a < cats.Length; a++)

@@ -22,7 +22,7 @@ public class Level27Controller_Tube : MonoBehaviour
 
     IEnumerator SetLevel()
     {
-        yield return new WaitForSecondsRealtime(0.66f);
+        yield return new WaitForSecondsRealtime(Utilidades.startLevelTime);
 
         while (true)
         {

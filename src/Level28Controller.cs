@@ -21,7 +21,7 @@ public class Level28Controller : MonoBehaviour
 
     IEnumerator _SetLevel()
     {
-        yield return new WaitForSecondsRealtime(0.66f);
+        yield return new WaitForSecondsRealtime(Utilidades.startLevelTime);
 
         float randPosX = Random.Range(left.position.x, right.position.x);
 

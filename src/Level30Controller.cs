@@ -28,7 +28,7 @@ public class Level30Controller : MonoBehaviour
 
     IEnumerator _SetLevel()
     {
-        yield return new WaitForSecondsRealtime(0.66f);
+        yield return new WaitForSecondsRealtime(Utilidades.startLevelTime);
 
         gameController._clonedSnake.gameObject.SetActive(false);
 

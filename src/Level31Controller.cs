@@ -25,7 +25,7 @@ public class Level31Controller : MonoBehaviour
 
     IEnumerator _SetLevel()
     {
-        yield return new WaitForSecondsRealtime(0.66f);
+        yield return new WaitForSecondsRealtime(Utilidades.startLevelTime);
 
         gameController._clonedSnake.gameObject.SetActive(false);
         // Run as a separate coroutine so the target delay goes on alongside the endless spawning

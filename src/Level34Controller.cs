@@ -20,7 +20,7 @@ public class Level34Controller : MonoBehaviour
 
     IEnumerator _SetLevel()
     {
-        yield return new WaitForSecondsRealtime(0.66f);
+        yield return new WaitForSecondsRealtime(Utilidades.startLevelTime);
 
         gameController._clonedSnake.gameObject.SetActive(false);
         bool flagDropped = false;

@@ -14,7 +14,7 @@ public class Level39Controller : MonoBehaviour
     private IEnumerator _SetLevel()
     {
         // Realtime wait, so it still fires when time scale is 0.
-        yield return new WaitForSecondsRealtime(.66f);
+        yield return new WaitForSecondsRealtime(Utilidades.startLevelTime);
 
         gameController._clonedSnake.gameObject.SetActive(false);
     }

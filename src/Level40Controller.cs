@@ -18,7 +18,7 @@ public class Level40Controller : MonoBehaviour
 
     private IEnumerator _SetLevel()
     {
-        yield return new WaitForSecondsRealtime(.66f);
+        yield return new WaitForSecondsRealtime(Utilidades.startLevelTime);
 
         gameController._clonedSnake.gameObject.SetActive(false);
 

@@ -33,7 +33,7 @@ public class Level40Controller_Bird : MonoBehaviour
     /// </summary>
     private IEnumerator SetLevel()
     {
-        yield return new WaitForSecondsRealtime(.66f);
+        yield return new WaitForSecondsRealtime(Utilidades.startLevelTime);
         while (true)
         {
             float acceler = m_accel;

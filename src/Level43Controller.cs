@@ -20,7 +20,7 @@ public class Level43Controller : MonoBehaviour
     /// </summary>
     private IEnumerator _SetLevel()
     {
-        yield return new WaitForSecondsRealtime(.66f);
+        yield return new WaitForSecondsRealtime(Utilidades.startLevelTime);
 
         float randPosX = Random.Range(left.position.x, right.position.x);
         gameController._clonedSnake.gameObject.SetActive(false);

@@ -23,7 +23,7 @@ public class Level51Controller : MonoBehaviour
     /// </summary>
     private IEnumerator _SetLevel()
     {
-        yield return new WaitForSecondsRealtime(.66f);
+        yield return new WaitForSecondsRealtime(Utilidades.startLevelTime);
 
         gameController._clonedSnake.gameObject.SetActive(false);
 

@@ -25,7 +25,7 @@ public class Level84Controller : MonoBehaviour
 
     private IEnumerator _SetLevel()
     {
-        yield return new WaitForSecondsRealtime(.66f);
+        yield return new WaitForSecondsRealtime(Utilidades.startLevelTime);
         gameController._clonedSnake.gameObject.SetActive(false);
 
         bool flagRealSnake = false;
