@@ -8,12 +8,12 @@ public class CoinsController
 	/// </summary>
 	public static string GetCurrentCoins()
 	{
-		return (PlayerPrefs.GetInt (Utilidades.prefix+"coins", 50).ToString());
+		return (PlayerPrefs.GetInt (Utilidades.prefix+"coins", Utilidades.defaultCoins).ToString());
 	}
 
 	public static bool IsPurchasable(int value)
 	{
-		if(PlayerPrefs.GetInt (Utilidades.prefix+"coins", 50) >= value)
+		if(PlayerPrefs.GetInt (Utilidades.prefix+"coins", Utilidades.defaultCoins) >= value)
 			return true;
 		return false;
 	}
@@ -24,11 +24,11 @@ public class CoinsController
 	/// </summary>
 	public static void DiscountCoins(int value)
 	{
-		PlayerPrefs.SetInt (Utilidades.prefix + "coins", PlayerPrefs.GetInt (Utilidades.prefix + "coins", 50) - value);
+		PlayerPrefs.SetInt (Utilidades.prefix + "coins", PlayerPrefs.GetInt (Utilidades.prefix + "coins", Utilidades.defaultCoins) - value);
 	}
 
 	public static void RaiseCoins(int value)
 	{
-		PlayerPrefs.SetInt (Utilidades.prefix + "coins", PlayerPrefs.GetInt (Utilidades.prefix + "coins", 50) + value);
+		PlayerPrefs.SetInt (Utilidades.prefix + "coins", PlayerPrefs.GetInt (Utilidades.prefix + "coins", Utilidades.defaultCoins) + value);
 	}
 }

@@ -102,6 +102,6 @@ public class Level13Level : MonoBehaviour
     {
         // Puts back the gravity used outside this level, so the override does not leak into the
         // next level.
-        Physics.gravity = new Vector3(0, -12.81f, 0);
+        Physics.gravity = new Vector3(0, Utilidades.defaultGravityY, 0);
     }
 }

@@ -12,7 +12,7 @@ public class Level13Trigger : MonoBehaviour
         if(other.tag.Equals("StartSnake"))
         {
             m_water.SetActive(false);
-            Physics.gravity = new Vector3(0, -12.81f, 0);
+            Physics.gravity = new Vector3(0, Utilidades.defaultGravityY, 0);
         }
     }
 }

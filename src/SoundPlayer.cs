@@ -8,7 +8,7 @@ public class SoundPlayer : MonoBehaviour
     /// <summary>
     /// This is the PlayerPrefs key, so renaming it loses every player's saved sound choice.
     /// </summary>
-    const string keyMusic = "weiner" + "_" + "music";
+    const string keyMusic = Utilidades.prefix + "music";
     public AudioSource _sound;
     int _musicState;
 
