@@ -19,7 +19,7 @@ public class Level20Level : MonoBehaviour
     private void OnEnable()
     {
         // The int overload returns 0 or 1, so each obstacle is the falling one half the time.
-        float rand = Random.Range(0, 2);
+        int rand = Random.Range(0, 2);
         if (rand == 0)
         {
             m_obstacle1.isKinematic = true;
