@@ -38,24 +38,24 @@ public class Level19Circle : MonoBehaviour
     {
         // Number of frames per second at the current frame time, e.g. deltaTime 0.02 gives 50
         // steps, each 360/50 × m_speed = 7.2 × m_speed degrees.
-        float __lapse = 1f / Time.deltaTime;
-        Vector3 _increment;
+        float lapse = 1f / Time.deltaTime;
+        Vector3 increment;
 
         if (m_isClockwise)
         {
-            _increment = _clockwise / __lapse * m_speed;
+            increment = _clockwise / lapse * m_speed;
         }
         else
         {
-            _increment = _antiClockwise / __lapse * m_speed;
+            increment = _antiClockwise / lapse * m_speed;
         }
 
-        for (float i = 0; i < __lapse; i++)
+        for (float i = 0; i < lapse; i++)
         {
             // Both targets are built from m_left's rotation, which keeps the two halves at the
             // same angle.
-            Quaternion toAngleLeft = Quaternion.Euler(m_left.rotation.eulerAngles + _increment);
-            Quaternion toAngleRight = Quaternion.Euler(m_left.rotation.eulerAngles + _increment);
+            Quaternion toAngleLeft = Quaternion.Euler(m_left.rotation.eulerAngles + increment);
+            Quaternion toAngleRight = Quaternion.Euler(m_left.rotation.eulerAngles + increment);
 
             m_left.MoveRotation(toAngleLeft);
             m_right.MoveRotation(toAngleRight);

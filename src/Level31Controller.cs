@@ -39,9 +39,8 @@ public class Level31Controller : MonoBehaviour
                 int randPrefab = Random.Range(0, obstaclePrefabs.Length);
                 GameObject go = Instantiate(obstaclePrefabs[randPrefab], obstacleSpawnPoints[a].position, obstacleSpawnPoints[a].rotation, transform);
 
-                randPrefab = Random.Range(0, obstacleMaterials.Length);
-                // The index variable is reused here for the material choice.
-                go.GetComponent<MeshRenderer>().material = obstacleMaterials[randPrefab];
+                int randMaterial = Random.Range(0, obstacleMaterials.Length);
+                go.GetComponent<MeshRenderer>().material = obstacleMaterials[randMaterial];
             }
 
             yield return new WaitForSeconds(obstacleSpawnTime);

@@ -12,11 +12,11 @@ public class Level38Controller_Space : MonoBehaviour
         if (other.gameObject != planet)
         {
             // Assumes every collider here has an attached Rigidbody.
-            Vector3 force = other.attachedRigidbody.velocity + forceMagnitude * (((planet.transform.position - other.transform.position)).normalized) * Time.deltaTime;
+            Vector3 velocity = other.attachedRigidbody.velocity + forceMagnitude * (planet.transform.position - other.transform.position).normalized * Time.deltaTime;
             // Scales the whole velocity every physics step, so a multiplier below 1 also damps
             // motion; with 0.7, speed shrinks to 70% per step.
-            force *= gravityMultiplier;
-            other.attachedRigidbody.velocity = force;
+            velocity *= gravityMultiplier;
+            other.attachedRigidbody.velocity = velocity;
         }
     }
 }

@@ -54,8 +54,8 @@ public class Level84Controller : MonoBehaviour
                     // Each round has a 1/maxEggs chance and the last round is forced, so the real
                     // snake appears whenever there is at least one egg. With 4 eggs, rounds 0 to 2
                     // have 25% each and round 3 is certain.
-                    float probabality = 1f / maxEggs;
-                    if (randProb <= probabality || i == maxEggs - 1)
+                    float probability = 1f / maxEggs;
+                    if (randProb <= probability || i == maxEggs - 1)
                     {
                         flagRealSnake = true;
                         gameController._clonedSnake.transform.position = newSnakePosition;

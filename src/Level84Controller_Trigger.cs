@@ -9,9 +9,9 @@ public class Level84Controller_Trigger : MonoBehaviour
     /// </summary>
     private void OnTriggerEnter(Collider other)
     {
-        Level84Controller_Egg snakeToDestroy = other.gameObject.GetComponent<Level84Controller_Egg>();
+        Level84Controller_Egg egg = other.gameObject.GetComponent<Level84Controller_Egg>();
 
-        if (snakeToDestroy != null)
+        if (egg != null)
         {
             levelController.Lose();
         }
