@@ -53,7 +53,7 @@ namespace UnityEngine
         public string tag { get; set; } = "Untagged";
         public Transform transform => (Transform)_components[0];
         public bool activeSelf => _activeSelf;
-        public bool activeInHierarchy => _activeSelf && (transform._parent == null || transform._parent.gameObject.activeInHierarchy);
+        internal bool activeInHierarchy => _activeSelf && (transform._parent == null || transform._parent.gameObject.activeInHierarchy);
 
         public void SetActive(bool value)
         {
